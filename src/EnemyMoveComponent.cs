@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class EnemyMoveComponent : MonoBehaviour
+{
+    private void Start()
+    {
+       
+    }
+
+    void Update()
+    {
+
+    }
+}
