@@ -17,6 +17,12 @@ public class EndPage : UI
         EventMgr.Subscribe<PlayerDeadEventArgs>(show);
     }
 
+    private void OnDestroy()
+    {
+        // A page left subscribed would go on counting deaths in later rounds.
+        EventMgr.Unsubscribe<PlayerDeadEventArgs>(show);
+    }
+
     public override void OnLoadResource()
     {
         base.OnLoadResource();

@@ -1,0 +1,6 @@
+/// <summary>
+/// Published when a dirt source dies.
+/// </summary>
+public class DirtyDeadEventArgs
+{
+}
