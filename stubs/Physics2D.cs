@@ -6,16 +6,15 @@ namespace UnityEngine
 {
     public enum ForceMode2D
     {
-        Force,
-        Impulse
+        Force
     }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
 
-        // A body of mass 1: a force acts over the step, an impulse at once.
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) => velocity += mode == ForceMode2D.Force ? force * Time.deltaTime : force;
+        // A body of mass 1, the force acting over one step.
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * Time.deltaTime;
     }
 
     public class Collider2D : Behaviour
