@@ -6,6 +6,13 @@ using UnityEngine;
 /// </summary>
 public class DirtyPathEnemy : Enemy
 {
+    private float m_fMaxHp;
+
+    private void Awake()
+    {
+        m_fMaxHp = m_fHp;
+    }
+
     private void Update()
     {
 
@@ -25,7 +32,8 @@ public class DirtyPathEnemy : Enemy
 
     public void returnPool()
     {
-        // Hands the object back under the Dirty key for reuse.
+        // Hands the object back under the Dirty key for reuse, with its health whole again.
+        m_fHp = m_fMaxHp;
         Singleton<ObjectPooler>.Instance.AddFromPool(EPoolObjType.Dirty, gameObject);
     }
 }
