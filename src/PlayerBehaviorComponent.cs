@@ -33,11 +33,10 @@ public class PlayerBehaviorComponent : MonoBehaviour
         {
             // Power can overshoot the max by up to fRecover on the last step, e.g. 79.95 becomes
             // 80.05.
-            if (PropComponent.m_fPower >= PropComponent.m_fMaxPower)
+            if (PropComponent.m_fPower < PropComponent.m_fMaxPower)
             {
-                return;
+                PropComponent.m_fPower += fRecover;
             }
-            PropComponent.m_fPower += fRecover;
         }
 
         if (isTouchEnemy)
