@@ -137,8 +137,7 @@ public class PlayerMoveComponent : MonoBehaviour
         else if (firefaceX == 0 && faceY == 1)
         {
             shootVector = PlayerShootVector.up;
-            // Gun is hidden when aiming up, but CheckGunPos runs next in the same Update and turns
-            // it back on.
+            // Gun is hidden when aiming up; CheckGunPos keeps it hidden.
             gunObj.SetActive(false);
         }
         else if (firefaceX == 0 && faceY == -1)
@@ -153,7 +152,7 @@ public class PlayerMoveComponent : MonoBehaviour
 
     void CheckGunPos()
     {
-        if (shootVector == PlayerShootVector.none)
+        if (shootVector == PlayerShootVector.none || shootVector == PlayerShootVector.up)
         {
             gunObj.SetActive(false);
         }
