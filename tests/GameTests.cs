@@ -94,7 +94,7 @@ public class GameTests
         Assert.Equal((PlayerShootVector.left, -1f), (move.shootVector, P1.transform.localScale.x));
         Run("W 1");
         Assert.Equal(PlayerShootVector.up, move.shootVector);
-        Assert.True(move.gunObj.activeSelf && Near(P1.transform.Find("NormalPos").position, move.gunObj.transform.position));
+        Assert.True(!move.gunObj.activeSelf && Near(P1.transform.Find("NormalPos").position, move.gunObj.transform.position));
         Run("S 1");
         Assert.Equal(PlayerShootVector.dowm, move.shootVector);
         Assert.True(Near(P1.transform.Find("DownPos").position, move.gunObj.transform.position));
@@ -180,6 +180,8 @@ public class GameTests
         piece.Hurt(100);
         Assert.False(piece.gameObject.activeSelf);
         Assert.Same(piece.gameObject, Pool.SpawnFromPool(EPoolObjType.Dirty, new Vector3(), new Vector3()));
+        // It comes back with its health whole.
+        Assert.Equal(100, piece.m_fHp);
     }
 
     [Fact]
@@ -212,6 +214,10 @@ public class GameTests
         Assert.Equal(71, prop.m_fPower, 3);
         Run("200");
         Assert.InRange(prop.m_fPower, 80, 80.1f);
+        // At full power on the station, contact still hurts.
+        Pool.SpawnFromPool(EPoolObjType.Dirty, P1.transform.position, new Vector3());
+        Run("10");
+        Assert.Equal((Color.red, 99f), (P1.GetComponent<SpriteRenderer>().color, (float)Math.Round(prop.m_fHp, 3)));
     }
 
     [Fact]
