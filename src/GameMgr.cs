@@ -27,7 +27,7 @@ public class GameMgr : MonoBehaviour
         // Stops audio left from earlier scenes before the level music starts.
         AudioManager.Instance.StopAll();
 
-        //2.3 播放背景音乐
+        //播放背景音乐
         var audio = ResLoadMgr.LoadRes<AudioClip>("BGM");
         AudioManager.Instance.Play(audio, false);
 
