@@ -47,7 +47,7 @@ public class Npc : Enemy
     void Movement()
     {
         // Direction is normalized, so speed equals m_fSpeed whatever the diagonal.
-        rb.velocity = new Vector2(movedir.x, movedir.y).normalized * m_fSpeed;
+        rb.velocity = movedir.normalized * m_fSpeed;
         currMoveTime += Time.deltaTime;
         //如果大移动时间,换一个方向移动
         if (currMoveTime >= m_fMoveTime)
@@ -75,8 +75,7 @@ public class Npc : Enemy
         // interval.
         if (other.gameObject.CompareTag("Wall"))
         {
-            var reversedDir = new Vector2(-movedir.x, -movedir.y);
-            movedir = reversedDir;
+            movedir = new Vector2(-movedir.x, -movedir.y);
             currMoveTime = 0;
         }
     }
