@@ -4,8 +4,8 @@ public class Bullet : MonoBehaviour
 {
     public float m_fSpeed = 0.0f;
 
-    private Vector2 m_vOldInitV2;
-    private Vector2 m_vNewInitV2;
+    private Vector2 m_vOldPos;
+    private Vector2 m_vNewPos;
 
     private float m_fDistance = 0.0f;
     private float m_fAtkRange = 0.0f;
@@ -28,7 +28,7 @@ public class Bullet : MonoBehaviour
         m_fSpeed = RandomHelper.GetRandomFloat(0.1f, 0.2f);
         // Starts the distance from the spawn point rather than a stale position from an earlier
         // use.
-        m_vNewInitV2 = transform.position;
+        m_vNewPos = transform.position;
     }
 
     private void OnEnable()
@@ -43,8 +43,8 @@ public class Bullet : MonoBehaviour
     {
         // Positions shift every step, even when stopped, so the distance below counts the previous
         // step's movement, one step behind.
-        m_vOldInitV2 = m_vNewInitV2;
-        m_vNewInitV2 = transform.position;
+        m_vOldPos = m_vNewPos;
+        m_vNewPos = transform.position;
 
         if(!m_isCanMove)
         {
@@ -73,8 +73,8 @@ public class Bullet : MonoBehaviour
             Vector2 dirPlayer = new Vector2(Mathf.Cos(1 * Mathf.Deg2Rad), Mathf.Sin(1 * Mathf.Deg2Rad));
             transform.Translate(dirPlayer * m_fSpeed * Time.deltaTime * 50);
         }
-        var x = m_vNewInitV2.x - m_vOldInitV2.x;
-        var y = m_vNewInitV2.y - m_vOldInitV2.y;
+        var x = m_vNewPos.x - m_vOldPos.x;
+        var y = m_vNewPos.y - m_vOldPos.y;
         m_fDistance += Mathf.Sqrt(x * x + y * y);
         if (m_fDistance > m_fAtkRange)
         {

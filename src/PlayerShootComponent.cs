@@ -68,11 +68,11 @@ public class PlayerShootComponent : MonoBehaviour
         // Each shot costs one power, so the default 80 gives 80 shots before a station refill.
         PropComponent.m_fPower -= 1;
         //创建子弹
-        var Bullet = Singleton<ObjectPooler>.Instance.SpawnFromPool(EPoolObjType.Bullet, pos, rotate);
+        var bullet = Singleton<ObjectPooler>.Instance.SpawnFromPool(EPoolObjType.Bullet, pos, rotate);
         // Bullet size varies per shot between half and one and a half scale.
         float size = RandomHelper.GetRandomFloat(0.5f, 1.5f);
-        Bullet.transform.localScale = new Vector3(size, size);
-        Bullet.GetComponent<Bullet>().InitData(PropComponent.m_fAtkRange, PlayerDir, PropComponent.m_fAtk);
+        bullet.transform.localScale = new Vector3(size, size);
+        bullet.GetComponent<Bullet>().InitData(PropComponent.m_fAtkRange, PlayerDir, PropComponent.m_fAtk);
     }
 
     void CheckShootVector()
